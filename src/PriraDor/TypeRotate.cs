@@ -1,0 +1,8 @@
+namespace PriraDor
+{
+	public enum TypeRotate
+	{
+		ROTATE_LEFT,
+		ROTATE_RIGHT
+	}
+}
