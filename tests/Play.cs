@@ -18,7 +18,11 @@ static class Play
 	public static void Load(string scene)
 	{
 		Engine.Reset();
-		typeof(GameContex).TypeInitializer.Invoke(null, null);
+		GameContex.numLifes = 6;
+		GameContex.curLevel = 1;
+		GameContex.nextLevel = 2;
+		GameContex.numScore = GameContex.numCoin = 0;
+		GameContex.isSupperMario = GameContex.isShooting = GameContex.isShield = false;
 		Program.Start(scene);
 		Program.Do("wait");
 	}
