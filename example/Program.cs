@@ -30,11 +30,12 @@ public static class Program
 		}
 	}
 
+	// The frame that loads the scene, then the scene's first frame.
 	public static void Start(string scene)
 	{
 		Scenes.Register();
 		Application.LoadLevel(scene);
-		Run(1);
+		Run(2);
 	}
 
 	public static void Do(string command)
@@ -83,11 +84,21 @@ public static class Program
 	public static string Status()
 	{
 		PlayerController hero = UnityEngine.Object.FindObjectOfType<PlayerController>();
-		var popups = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.GetType().Name.StartsWith("popup", StringComparison.OrdinalIgnoreCase));
+		var popups = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(b => b is UIPopupList || b.GetType().Name.StartsWith("popup", StringComparison.OrdinalIgnoreCase));
 		return "scene=" + Application.loadedLevelName
 			+ (hero == null ? "" : $" hero=({hero.transform.position.x:0.00},{hero.transform.position.y:0.00}) clip={hero.GetComponent<tk2dSpriteAnimator>().clip} playerDie={hero.playerDie}")
 			+ $" lives={GameContex.numLifes} level={GameContex.curLevel} next={GameContex.nextLevel} score={GameContex.numScore} coins={GameContex.numCoin}"
 			+ $" super={GameContex.isSupperMario} shooting={GameContex.isShooting} shield={GameContex.isShield} timeScale={Time.timeScale}"
-			+ " popups=[" + string.Join(",", popups.Select(b => b.gameObject.name)) + "]";
+			+ " popups=[" + string.Join(",", popups.Select(b => Describe(b.gameObject))) + "] language=" + Localization.language;
+	}
+
+	// An object with its active parts, and the sprite or the list item it shows.
+	static string Describe(GameObject o)
+	{
+		string[] parts = Engine.objects.Where(c => c.activeSelf && c.transform.parent == o.transform).Select(Describe).ToArray();
+		UISprite sprite = o.GetComponent<UISprite>();
+		UIPopupList list = o.GetComponent<UIPopupList>();
+		return o.name + (sprite == null ? "" : ":" + sprite.spriteName) + (list == null ? "" : "[" + string.Join(" ", list.items) + "]:" + list.value)
+			+ (parts.Length == 0 ? "" : "(" + string.Join(" ", parts) + ")");
 	}
 }

@@ -105,7 +105,7 @@ public static class Scenes
 		Box(mouth, 0.4f, 0.2f, true);
 		MatCongController matCong = mouth.AddComponent<MatCongController>();
 		matCong.isDoc = true;
-		matCong.numLevelNext = 5;
+		matCong.numLevelNext = 11;
 		GameObject pole = Tagged(EncryptManager.getInstance().decode("LQ4ZIAc="), null, 18f, 0f);
 		Box(pole, 0.1f, 2f, true).offset = new Vector2(0f, 1f);
 		Obj(EncryptManager.getInstance().decode("IgAuDCQQGQwC") + GameContex.curLevel, pole, -0.15f, 1.8f).AddComponent<CotCoControler>();

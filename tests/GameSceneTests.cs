@@ -180,7 +180,7 @@ public class GameSceneTests
 		Put(16f, 1f);
 		Do("wait 30");
 		Do("press btn_PlayerDown");
-		Assert.Equal(5, GameContex.nextLevel);
+		Assert.Equal(11, GameContex.nextLevel);
 		Assert.True(MainScene.Instance.isStopClick);
 	}
 

@@ -24,7 +24,6 @@ static class Play
 		GameContex.numScore = GameContex.numCoin = 0;
 		GameContex.isSupperMario = GameContex.isShooting = GameContex.isShield = false;
 		Program.Start(scene);
-		Program.Do("wait");
 	}
 
 	public static string Hidden(string text) { return EncryptManager.getInstance().decode(text); }
@@ -44,15 +43,15 @@ static class Play
 		return UnityEngine.Object.FindObjectsOfType<T>().First(c => c.transform.position.x == x);
 	}
 
-	// What the scripts print while the command runs.
-	public static string Output(string command)
+	// What the scripts print while the action runs.
+	public static string Output(Action action)
 	{
 		var output = new StringWriter();
 		TextWriter console = Console.Out;
 		Console.SetOut(output);
 		try
 		{
-			Do(command);
+			action();
 		}
 		finally
 		{
