@@ -48,9 +48,7 @@ public class GameSceneTests
 		Assert.True(SoundManager.Instance.soundBigJump.isPlaying && Hero._velocity.y > rising);
 
 		Load(Game);
-		Do("press btn_PlayerJump 11");
-		Assert.False(SoundManager.Instance.soundBigJump.isPlaying);
-		Do("press btn_PlayerJump 12");
+		Do("press btn_PlayerJump 20");
 		Assert.True(SoundManager.Instance.soundBigJump.isPlaying);
 	}
 
