@@ -24,7 +24,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			time += Time.deltaTime;
-			List<MonoBehaviour> live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
+			List<MonoBehaviour> live = Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.enabled).ToList();
 			foreach (MonoBehaviour b in live.Where(b => !b.started))
 			{
 				b.started = true;

@@ -48,7 +48,7 @@ namespace UnityEngine
 	{
 		internal static IEnumerable<BoxCollider2D> Colliders()
 		{
-			return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<BoxCollider2D>()).Where(c => c.enabled);
+			return Object.FindObjectsOfType<BoxCollider2D>().Where(c => c.enabled);
 		}
 
 		// The collider in the mask that the segment from start to end meets first.
