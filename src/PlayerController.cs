@@ -157,7 +157,7 @@ public class PlayerController : MonoBehaviour
 						// inside the ground.
 						transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y + 0.1f, 0);
 						PriraDor.SoundManager.ToSmall();
-						jumpHeight = 1.2f;
+						jumpHeight = 2f;
 						// baovePlayer grants one second of immunity after shrinking, cleared by
 						// Finish_BaoVe.
 						baovePlayer = true;
@@ -195,7 +195,7 @@ public class PlayerController : MonoBehaviour
 	
 	void Update()
 	{
-		if(!playerDie){
+		if(!playerDie && !isTriggerMatCong){
 			if( _controller.isGrounded ){
 				_velocity.y = 0;
 			}
@@ -405,7 +405,7 @@ public class PlayerController : MonoBehaviour
 										_animator.Play(EncryptManager.getInstance().decode("Hg0MGg0HMAQHDwQzHAoCBA=="));
 										PriraDor.SoundManager.ToSmall();
 										GameContex.isSupperMario = false;
-										jumpHeight = 1.2f;
+										jumpHeight = 2f;
 										baovePlayer = true;
 										shieldObj.SetActive(true);
 										StartCoroutine(EncryptManager.getInstance().decode("KAgDChsdMCsPDjsJ"));
@@ -486,7 +486,7 @@ public class PlayerController : MonoBehaviour
 			}
 			
 		}
-		else{
+		else if(playerDie){
 			// Runs every frame after death; PlayerDie guards itself with isStopClick so lives drop
 			// only once.
 			_animator.Play(EncryptManager.getInstance().decode("Hg0MGg0HMAQHDwQzEQcL"));
@@ -751,7 +751,7 @@ public class PlayerController : MonoBehaviour
 	public void PlayerTrigger_CongNgang(){
 		isTriggerMatCong = true;
 		// Controller removal and disabled collider let the hero pass into the pipe;
-		// isTriggerMatCong stops the fall check from killing him.
+		// isTriggerMatCong stops Update, which would use the removed controller.
 		GetComponent<BoxCollider2D> ().enabled = false;
 		GetComponent<tk2dSprite>().SortingOrder = 0;
 		

@@ -3,7 +3,7 @@ using PriraDor;
 public class ShieldRotate : MonoBehaviour {
 
     /// <summary>
-    /// Direction picks the sign and size of speed in Start; it is read only once.
+    /// Direction picks the sign of speed in Start; it is read only once.
     /// </summary>
     public TypeRotate typeRotate;
     Transform trans_Cache;
@@ -17,7 +17,7 @@ public class ShieldRotate : MonoBehaviour {
         }
         else
         {
-            speed = 8686; 
+            speed = 86; 
         }       
     }
 

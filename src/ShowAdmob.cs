@@ -109,13 +109,12 @@ public class ShowAdmob : MonoBehaviour {
     }
      
     /// <summary>
-    /// The interstitial is created anew just before Show, so it is unlikely to have finished
-    /// loading yet.
+    /// Shows the interstitial loaded earlier, then starts loading the next one.
     /// </summary>
     public void ShowInter()
     {
-        RequestShowBigBanner();
         interstitial.Show();
+        RequestShowBigBanner();
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads API (GoogleMobileAds.Api): no ad network is reached. LoadAd
-// raises AdLoaded, Show raises AdOpened, Hide and Destroy do what they say; each prints one line.
+// raises AdLoaded at the frame's end, Show raises AdOpened once loaded, Hide and Destroy do what
+// they say; each prints one line.
 using System;
 using UnityEngine;
 
@@ -38,14 +39,22 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request)
 		{
-			Print("loaded");
-			loaded = true;
-			if (AdLoaded != null)
-				AdLoaded(this, EventArgs.Empty);
+			Engine.endOfFrame.Add(() =>
+			{
+				Print("loaded");
+				loaded = true;
+				if (AdLoaded != null)
+					AdLoaded(this, EventArgs.Empty);
+			});
 		}
 
 		public void Show()
 		{
+			if (!loaded)
+			{
+				Print("not shown: not loaded yet");
+				return;
+			}
 			Print("shown");
 			if (AdOpened != null)
 				AdOpened(this, EventArgs.Empty);

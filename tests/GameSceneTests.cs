@@ -180,6 +180,7 @@ public class GameSceneTests
 		Do("press btn_PlayerDown");
 		Assert.Equal(11, GameContex.nextLevel);
 		Assert.True(MainScene.Instance.isStopClick);
+		Assert.Equal("", Output(() => Do("wait")));
 	}
 
 	[Fact]

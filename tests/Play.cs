@@ -43,12 +43,13 @@ static class Play
 		return UnityEngine.Object.FindObjectsOfType<T>().First(c => c.transform.position.x == x);
 	}
 
-	// What the scripts print while the action runs.
+	// What the scripts and the engine print, errors included, while the action runs.
 	public static string Output(Action action)
 	{
 		var output = new StringWriter();
-		TextWriter console = Console.Out;
+		TextWriter console = Console.Out, errors = Console.Error;
 		Console.SetOut(output);
+		Console.SetError(output);
 		try
 		{
 			action();
@@ -56,6 +57,7 @@ static class Play
 		finally
 		{
 			Console.SetOut(console);
+			Console.SetError(errors);
 		}
 		return output.ToString();
 	}

@@ -163,7 +163,7 @@ public class PopupTests
 	}
 
 	[Fact]
-	public void ShieldTurnsSlowlyLeftOrFastRight()
+	public void ShieldTurnsLeftOrRightByItsType()
 	{
 		Load(Game);
 		GameObject shield = Hero.shieldObj;
@@ -173,6 +173,6 @@ public class PopupTests
 		Do("open shield");
 		Do("wait 59");
 		Assert.Equal(-86f, shield.transform.localEulerAngles.z, 2);
-		Assert.Equal(8686f, right.transform.localEulerAngles.z, 0);
+		Assert.Equal(86f, right.transform.localEulerAngles.z, 2);
 	}
 }

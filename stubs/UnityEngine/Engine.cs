@@ -18,9 +18,11 @@ namespace UnityEngine
 		internal static bool building;
 		internal static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+		internal static readonly List<Action> endOfFrame = new List<Action>();
 		static HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 
-		// One frame: Start, Update, coroutines, trigger messages, then a pending load and destroys.
+		// One frame: Start, Update, coroutines, trigger messages, what was left for the frame's end,
+		// then a pending load and destroys.
 		public static void Frame()
 		{
 			time += Time.deltaTime;
@@ -36,6 +38,11 @@ namespace UnityEngine
 				if (!Live(co.owner) || ((co.wait -= Time.deltaTime) <= 0f && !co.Next()))
 					coroutines.Remove(co);
 			Triggers();
+			foreach (Action action in endOfFrame.ToList())
+			{
+				endOfFrame.Remove(action);
+				action();
+			}
 			if (Application.pending != null)
 				Load();
 			foreach (KeyValuePair<Object, float> d in destroys.Where(d => d.Value <= time).ToList())
@@ -52,6 +59,7 @@ namespace UnityEngine
 				Kill(o);
 			destroys.Clear();
 			coroutines.Clear();
+			endOfFrame.Clear();
 			touching.Clear();
 			Application.pending = null;
 			Application.quit = false;

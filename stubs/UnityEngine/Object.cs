@@ -138,9 +138,22 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject;
-		public Transform transform { get { return gameObject.transform; } }
+		public Transform transform
+		{
+			get
+			{
+				if (destroyed)
+					throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
+				return gameObject.transform;
+			}
+		}
 		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
+	}
+
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message) { }
 	}
 
 	public class Behaviour : Component
