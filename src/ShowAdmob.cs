@@ -18,7 +18,7 @@ public class ShowAdmob : MonoBehaviour {
         get { 
             if (mInstance == null)
             {
-                mInstance = FindObjectOfType<ShowAdmob>() as ShowAdmob;
+                mInstance = FindObjectOfType<ShowAdmob>();
             }
             return mInstance; 
         }
