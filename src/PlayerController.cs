@@ -580,9 +580,9 @@ public class PlayerController : MonoBehaviour
 	public void Btn_PlayerJumpDown(){
 		if(!MainScene.Instance.isStopClick){
 			if(jumpX2ClickDup){
-				// Second jump: sqrt(2.1384 · 25) ≈ 7.31 units/s, independent of jumpHeight, minus
-				// one frame of scaled gravity.
-				_velocity.y = Mathf.Sqrt(2.1383998f * -gravity); // jump
+				// Second jump: the first jump's formula with a fixed height of 1.188 in place of
+				// jumpHeight, sqrt(1.8 · 1.188 · 25) ≈ 7.31 units/s, minus one frame of scaled gravity.
+				_velocity.y = Mathf.Sqrt(1.8f * 1.188f * -gravity); // jump
 				_velocity.y += gravity * 0.8f * Time.deltaTime;
 				isPlayerJumpX2 = true;
 				isOkPressX2 = false;
