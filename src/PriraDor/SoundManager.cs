@@ -7,11 +7,12 @@ namespace PriraDor
     /// </summary>
     public class SoundManager : MonoBehaviour
     {
+        public AudioSource soundBG;
         /// <summary>
         /// isSoundHomeBG tracks whether the background track was started, so PlayHomeBG does not
         /// restart it.
         /// </summary>
-        public AudioSource soundBG;          public bool isSoundHomeBG;
+        public bool isSoundHomeBG;
         public AudioSource soundClickButton;
         public AudioSource sound1Up;
         public AudioSource soundPlayerShoot;
