@@ -46,8 +46,8 @@ public static class Scenes
 	}
 
 	// Along the ground (top at y 0) from the hero at x 0: a one-way platform behind him, then the
-	// items, bricks and enemies in the order of the jobs, the pipe, the goal, and the ground's end
-	// at x 20. Objects with a tag are named by it.
+	// items, bricks and enemies, the pipe, the goal, and the ground's end at x 20. Objects with a
+	// tag are named by it.
 	static void Level()
 	{
 		MainScene main = Obj("MainScene", null, 0f, 0f).AddComponent<MainScene>();
